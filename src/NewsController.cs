@@ -14,6 +14,7 @@ namespace JaldeNia
         public void LoadNews(Action<NewsCollection> callback)
         {
             Singleton<WebServiceManager>.Instance.GetNewsFeed(OnNewsLoadSucess, OnNewsLoadFailure);
+            OnNewsArticleDownloaded -= callback;
             OnNewsArticleDownloaded += callback;
         }
 

@@ -95,7 +95,7 @@ namespace JaldeNia
         public void enqueueNotification(NotificationSO notification, string textOverride = "", Action<bool> callback = null)
         {
             NotificationSO currNotification = ScriptableObject.CreateInstance<NotificationSO>();
-            currNotification = notification;
+            currNotification = Instantiate(notification);
             m_cancelButton.SetActive(false);
             if (currNotification.type == NotificationSO.NotificationType.Confirmation)
             {
@@ -113,7 +113,7 @@ namespace JaldeNia
             NotificationSO currNotification = ScriptableObject.CreateInstance<NotificationSO>();
             if (m_notificationBox.TryGetValue(id, out NotificationSO notification))
             {
-                currNotification = notification;
+                currNotification = Instantiate(notification);
                 m_cancelButton.SetActive(false);
                 if (currNotification.type == NotificationSO.NotificationType.Confirmation)
                 {

@@ -64,6 +64,7 @@ namespace IxroVel
         private void Awake()
         {
             m_authService = Singleton<PlayfabManager>.Instance;
+            PlayfabManager.OnRegisterResult += OnSignUpHandled;
         }
 
         private void Start()

@@ -1,0 +1,7 @@
+namespace JaldeNia
+{
+    public enum AuthTypes
+    {
+        RegisterPlayFabAccount
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace JaldeNia
+{
+    public static class GameEvents
+    {
+        public static Action<NotificationSO, string, Action<bool>> OnNotificationRequest;
+    }
+}

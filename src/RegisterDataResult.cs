@@ -1,0 +1,8 @@
+namespace JaldeNia
+{
+    public class RegisterDataResult
+    {
+        public bool result;
+        public string message;
+    }
+}
