@@ -42,9 +42,9 @@ namespace JaldeNia
 
 
 
-        public static string GAME_ARGUMENTS => "-username " + Singleton<PlayfabManager>.Instance.Username + " " +
-                                              "-password " + Singleton<PlayfabManager>.Instance.Password + " " +
-                                              "-email " + Singleton<PlayfabManager>.Instance.Email;
+        public static string GAME_ARGUMENTS => "-username \"" + Singleton<PlayfabManager>.Instance.Username + "\" " +
+                                              "-password \"" + Singleton<PlayfabManager>.Instance.Password + "\" " +
+                                              "-email \"" + Singleton<PlayfabManager>.Instance.Email + "\"";
 
         public static string DEFAULT_REMOTE_URL => "https://files.studio.example/game-launcher-prod";
         public static string DEFAULT_API_REMOTE_URL => "https://appgateway-prod-01.studio.example/api-gateway/1/api/wallets";

@@ -17,6 +17,7 @@ namespace JaldeNia
         private static readonly int Fade = Animator.StringToHash("Fade");
 
         private readonly Queue<NotificationSO> m_notificationQueue = new Queue<NotificationSO>();
+        private readonly Queue<Action<bool>> m_callbackQueue = new Queue<Action<bool>>();
         [Header("Notification")]
         [SerializeField] private bool m_readyForNextNotification = true;
 
@@ -74,9 +75,11 @@ namespace JaldeNia
                 return;
 
             m_readyForNextNotification = false;
+            OnConfirmButtonPressed = m_callbackQueue.Dequeue();
 
             notificationUI.gameObject.SetActive(true);
             notificationUI.SetNotificationPanel(m_currNotification, OnConfirmationButtonPressed);
+            m_cancelButton.SetActive(m_currNotification.type == NotificationSO.NotificationType.Confirmation);
             if (!m_currNotification.stay)
             {
                 StartCoroutine(closeNotification(m_currNotification.duration));
@@ -86,9 +89,11 @@ namespace JaldeNia
 
         public void enqueueNotification(NotificationSO notification, Action<bool> callback = null)
         {
-            OnConfirmButtonPressed = callback;
             if (m_notificationQueue.Count < MAX_NOTIFICATION_QUEUED)
+            {
                 m_notificationQueue.Enqueue(notification);
+                m_callbackQueue.Enqueue(callback);
+            }
         }
 
 
@@ -96,11 +101,6 @@ namespace JaldeNia
         {
             NotificationSO currNotification = ScriptableObject.CreateInstance<NotificationSO>();
             currNotification = Instantiate(notification);
-            m_cancelButton.SetActive(false);
-            if (currNotification.type == NotificationSO.NotificationType.Confirmation)
-            {
-                m_cancelButton.SetActive(true);
-            }
             if (!textOverride.Equals(""))
             {
                 currNotification.textBody = textOverride;
@@ -114,11 +114,6 @@ namespace JaldeNia
             if (m_notificationBox.TryGetValue(id, out NotificationSO notification))
             {
                 currNotification = Instantiate(notification);
-                m_cancelButton.SetActive(false);
-                if (currNotification.type == NotificationSO.NotificationType.Confirmation)
-                {
-                    m_cancelButton.SetActive(true);
-                }
                 if (!textOverride.Equals(""))
                 {
                     currNotification.textBody = textOverride;
@@ -148,6 +143,7 @@ namespace JaldeNia
 
         void OnConfirmationButtonPressed(bool anwser)
         {
+            StopAllCoroutines();
             OnConfirmButtonPressed?.Invoke(anwser);
             resetNotification();
         }

@@ -82,7 +82,7 @@ namespace JaldeNia
 
         private void ResizeContent()
         {
-            int headerLength = m_headerField.text.Length;
+            int headerLength = m_headerField.gameObject.activeSelf ? m_headerField.text.Length : 0;
             int contentLength = m_contentField.text.Length;
             m_layoutElement.enabled = (headerLength > m_characterWrapLimit || contentLength > m_characterWrapLimit);
 

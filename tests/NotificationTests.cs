@@ -34,13 +34,19 @@ namespace JaldeNia.Tests
         {
             Launcher.Boot(ClosedNewsUrl);
             var manager = Singleton<NotificationManager>.Instance;
-            bool? answer = null;
+            bool? answer = null, seen = null;
 
             manager.enqueueNotificationByID(99);
             Run(0.1f);
             Assert.False(manager.notificationUI.gameObject.activeSelf);
 
+            // A timed notification answered early: the queued confirmation keeps its own callback and cancel button.
+            manager.enqueueNotificationByID(1, "", ok => seen = ok);
             manager.enqueueNotificationByID(2, "", confirmed => answer = confirmed);
+            Run(0.1f);
+            Assert.False(Field<GameObject>(manager, "m_cancelButton").activeSelf);
+            manager.notificationUI.OnConfirmButton();
+            Assert.True(seen);
             Run(5);
             Assert.Equal("Cancel the download?", Field<TextMeshProUGUI>(manager.notificationUI, "m_body").text);
             Assert.True(Field<GameObject>(manager, "m_cancelButton").activeSelf);

@@ -30,10 +30,11 @@ namespace JaldeNia.Tests
         public void A_filled_form_registers_and_a_taken_name_is_refused()
         {
             Field<Toggle>(m_form, "m_eulaToggle").isOn = true;
+            Input("DisplayName").text = "display name";
             m_form.ConfirmButton();
             Assert.True(m_loginPanel.activeSelf);
             Assert.False(m_signUpPanel.activeSelf);
-            Assert.Equal("-username displayname -password password -email email", Constants.GAME_ARGUMENTS);
+            Assert.Equal("-username \"display name\" -password \"password\" -email \"email\"", Constants.GAME_ARGUMENTS);
 
             Singleton<LauncherUI>.Instance.ShowPanel(LauncherUI.Panel.SignUp);
             Input("Email").text = "other";
