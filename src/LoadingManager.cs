@@ -47,7 +47,7 @@ namespace JaldeNia
 
         IEnumerator AsyncSceneLoad(int scene)
         {
-            yield return new WaitForSeconds(0.5f);
+            yield return new WaitForSeconds(Constants.MINIMUM_LOADING_TIME);
             AsyncOperation loaded = SceneManager.LoadSceneAsync(scene);
             loaded.allowSceneActivation = false;
 
@@ -64,7 +64,7 @@ namespace JaldeNia
             }
 
             m_message.SetText(messages[1]);
-            yield return new WaitForSeconds(0.5f);
+            yield return new WaitForSeconds(Constants.MINIMUM_LOADING_TIME);
 
             DeactivateLoadingScreen();
 
