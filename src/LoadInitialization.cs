@@ -16,7 +16,7 @@ namespace JaldeNia
 
             if (!loadedResource)
             {
-                Debug.LogWarning($"Initialization Prefab not found");
+                Debug.LogWarning("Initialization Prefab not found");
                 return;
             }
 

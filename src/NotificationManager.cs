@@ -99,8 +99,7 @@ namespace JaldeNia
 
         public void enqueueNotification(NotificationSO notification, string textOverride = "", Action<bool> callback = null)
         {
-            NotificationSO currNotification = ScriptableObject.CreateInstance<NotificationSO>();
-            currNotification = Instantiate(notification);
+            NotificationSO currNotification = Instantiate(notification);
             if (!textOverride.Equals(""))
             {
                 currNotification.textBody = textOverride;
@@ -110,10 +109,9 @@ namespace JaldeNia
 
         public void enqueueNotificationByID(int id, string textOverride = "", Action<bool> callback = null)
         {
-            NotificationSO currNotification = ScriptableObject.CreateInstance<NotificationSO>();
             if (m_notificationBox.TryGetValue(id, out NotificationSO notification))
             {
-                currNotification = Instantiate(notification);
+                NotificationSO currNotification = Instantiate(notification);
                 if (!textOverride.Equals(""))
                 {
                     currNotification.textBody = textOverride;
